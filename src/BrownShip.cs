@@ -1,0 +1,223 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Brown ship: moves to a random slot, fires three projectiles spread around itself, then teleports
+/// to a new random slot.
+/// </summary>
+public class BrownShip : MonoBehaviour {
+	public GameObject projectile;
+	public GameObject player;
+	public GameObject sprite;
+	public GameObject turret;
+	public GameObject shootingPoint;
+	Vector3 placeToPosition;
+	bool canMove,canShoot;
+	/// <summary>
+	/// speed is static and shared by all BrownShips. Reset sets it back to 5.
+	/// </summary>
+	public static float speed;
+	float coolDown,currentCoolDown;
+	ShipStats myStats;
+	tk2dSprite mySprite;
+	
+	public List<GameObject> myProjectiles;
+	
+	void Awake()
+	{
+		speed=5;
+		coolDown=4f;
+		currentCoolDown=coolDown;
+		player = PlayerStats.instance.gameObject;
+		projectile = GetComponent<ShipStats>().projectile;
+		sprite = gameObject;
+		turret = transform.GetChild(0).gameObject;
+		mySprite = GetComponent<tk2dSprite>();
+		myStats = GetComponent<ShipStats>();
+		myProjectiles = new List<GameObject> ();
+	
+ 		CreateProjectilePool();
+		SetStats();		
+	}
+	
+	
+	public void ReaddProjectileInPool(GameObject _projectile)
+	{
+		myProjectiles.Add(_projectile);
+	}
+	
+	/// <summary>
+	/// Five projectiles use the PurpleProjectile behaviour. Each volley uses three, so two volleys
+	/// can't be out together unless three have come back.
+	/// </summary>
+	void CreateProjectilePool()
+	{
+		int numberOfInstances=5;
+		Vector3 newPosition = new Vector3 (100, 0, 0);
+		GameObject currentInstance;
+		GameObject rootObject = new GameObject ("Z_My Projectiles");
+		rootObject.transform.parent = transform.parent;
+		
+		for(int instancesCounter=0; instancesCounter<numberOfInstances; instancesCounter++)
+		{
+			currentInstance = (GameObject)Instantiate(projectile,newPosition,Quaternion.identity);
+			currentInstance.AddComponent<PurpleProjectile>();
+			currentInstance.GetComponent<ProjectileStats>().SetMyStats(ProjectileStats.ProjectileType.brown);
+			currentInstance.SetActive(false);	
+			currentInstance.transform.parent = rootObject.transform;
+			myProjectiles.Add (currentInstance);
+			currentInstance.GetComponent<ProjectileStats>().MyParent = gameObject;
+		}
+	}
+	
+	void Start()
+	{
+		player = PlayerStats.instance.gameObject;
+		projectile = GetComponent<ShipStats>().projectile;
+		turret.SetActive(false);
+		turret.SetActive(false);
+	}
+	
+	public void Reset()
+	{
+		speed=5;
+		currentCoolDown=coolDown;
+		canShoot=false;
+		canMove=true;
+	}
+	
+	public void SetStats()
+	{
+		GetComponent<ShipStats>().SetMyStats(ShipStats.ShipType.brown);	
+	}
+	
+	public void SetShootingPoint()
+	{
+		shootingPoint=transform.GetChild(0).transform.GetChild(0).gameObject;	
+	}
+	
+	/// <summary>
+	/// The x and y passed in are overwritten by a random position from ShipManager.
+	/// </summary>
+	public void SetPosition(float x, float y)
+	{
+		placeToPosition.x=x;
+		placeToPosition.y=y;
+		placeToPosition=GetNewPosition();
+		myStats.myPosition=placeToPosition;
+		SetShootingPoint();
+	}
+	
+	public void SetProjectile()
+	{
+		
+	}
+		
+	public void StartPositioning()
+	{	
+		canMove=true;
+	}
+		
+	/// <summary>
+	/// The collider is off for one frame while the ship jumps. GrowAlpha then turns it back on and
+	/// allows shooting again.
+	/// </summary>
+	void Teleport()
+	{
+		transform.parent.position=placeToPosition;
+		GetComponent<BoxCollider2D>().enabled=false;
+		StartCoroutine(GrowAlpha());
+	}
+	
+	IEnumerator GrowAlpha()
+	{
+		yield return new WaitForEndOfFrame();
+		canShoot=true;
+		GetComponent<BoxCollider2D>().enabled=true;
+	}
+
+	public void StartShooting()
+	{
+		Shoot();
+	}
+
+	public void Die()
+	{
+		
+	}
+	
+	public Vector3 GetNewPosition()
+	{
+		Vector3 vect = new Vector3(0,0,-10);
+		
+		vect =ShipManager.instance.GetRandomPosition();
+		
+		return vect;
+	}
+	
+	void Shoot()
+	{
+		AudioManager.instance.PlaySound(AudioManager.SoundType.teleportShipShoot);
+		// canShoot stays false until the teleport finishes, which stops a second volley during the
+		// jump.
+		canShoot = false;
+		// The ring centre is moved by half the scale from the ship's position, so FireDir is not
+		// exactly radial. With a scale of 1, the radius is 3 and shots leave at 0°, 120° and 240°.
+		float originX= transform.position.x - transform.localScale.x/2;
+		float originY = transform.position.y - transform.localScale.y/2;
+		
+		float circleRadius = transform.localScale.x*3;
+		float numberOfProjectiles = 3;
+		
+		for(int i = 0; i < numberOfProjectiles; i++) 
+		{
+		    float projectileX = originX + (circleRadius * Mathf.Cos(2 * Mathf.PI * i / numberOfProjectiles));
+		    float projectileY = originY + (circleRadius * Mathf.Sin(2 * Mathf.PI * i / numberOfProjectiles));
+		    Vector3 pos = new Vector3(projectileX, projectileY, transform.position.z);
+		    Vector3 FireDir = (pos - transform.position).normalized; // the initial direction of the projectile
+		
+			myProjectiles[0].SetActive(true);
+			myProjectiles[0].GetComponent<ProjectileStats>().ChangeSpriteByTheme(LevelManager.instance.gameTheme);
+			myProjectiles[0].transform.position = pos ;
+			myProjectiles[0].GetComponent<PurpleProjectile>().enabled=true;
+			myProjectiles[0].GetComponent<CircleCollider2D>().enabled=true;	
+			myProjectiles[0].GetComponent<PurpleProjectile>().Reset();
+			myProjectiles[0].GetComponent<ProjectileStats>().ChangeSpriteByTheme(LevelManager.instance.gameTheme);
+			myProjectiles[0].GetComponent<PurpleProjectile>().SetDirection(FireDir);
+			LevelManager.instance.RegisterObject(myProjectiles[0]);	
+			myProjectiles.RemoveAt(0);
+		}
+		placeToPosition=GetNewPosition();
+		Teleport();
+	}
+
+	void Update()
+	{
+		
+		if(canMove)
+		{
+			transform.parent.position=Vector3.MoveTowards(transform.parent.position,placeToPosition,speed*Time.deltaTime);	
+			
+			if(Mathf.Abs(transform.position.x - placeToPosition.x) < 0.1f)
+			{
+				if(Mathf.Abs(transform.position.y - placeToPosition.y) < 0.1f)
+				{
+					canShoot=true;
+					canMove=false;
+				}	
+			}
+			
+		}
+		
+		if(canShoot)
+		{
+			currentCoolDown-=Time.deltaTime;
+			if(currentCoolDown<0)
+			{
+				currentCoolDown = coolDown;
+				Shoot();
+			}
+		}
+	}
+}
