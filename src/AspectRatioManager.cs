@@ -15,6 +15,7 @@ public class AspectRatioManager : MonoBehaviour {
 		// For example, 1280x800 gives 1.6, and 1920x1080 gives 1.777..., which rounds to 1.78.
 		aspectRatio = (float)Math.Round(Screen.width / (float)Screen.height, 2);
 		debug.text = aspectRatio.ToString();
+		SetUI();
 	}
 
 	void SetUI(){

@@ -59,6 +59,15 @@ public class AudioManager : MonoBehaviour {
 	{
         music.Play();
 	}
+
+	/// <summary>
+	/// Keeps the sliders' volumes for the next scene, whose Awake reads them back.
+	/// </summary>
+	void OnDestroy()
+	{
+		PlayerPrefs.SetFloat("musicVolume", musicSlider.value);
+		PlayerPrefs.SetFloat("soundsVolume", effectsSlider.value);
+	}
     /// <summary>
     /// Plays a one-shot clip at a fixed position; suicide and BigProjectile have no case and play
     /// nothing.

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Brown ship: moves to a random slot, fires three projectiles spread around itself, then teleports
 /// to a new random slot.
 /// </summary>
-public class BrownShip : MonoBehaviour {
+public class BrownShip : MonoBehaviour,IShip {
 	public GameObject projectile;
 	public GameObject player;
 	public GameObject sprite;
@@ -48,12 +48,12 @@ public class BrownShip : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Five projectiles use the PurpleProjectile behaviour. Each volley uses three, so two volleys
-	/// can't be out together unless three have come back.
+	/// Consts.brownShipProjectilesPool projectiles use the PurpleProjectile behaviour, enough for
+	/// the volleys of three that are still out while the next one fires.
 	/// </summary>
 	void CreateProjectilePool()
 	{
-		int numberOfInstances=5;
+		int numberOfInstances=Consts.brownShipProjectilesPool;
 		Vector3 newPosition = new Vector3 (100, 0, 0);
 		GameObject currentInstance;
 		GameObject rootObject = new GameObject ("Z_My Projectiles");

@@ -12,11 +12,11 @@ public class ButtonBehaviour : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// While held, the first onClick handler is invoked by name every frame.
+	/// While held, the first onClick handler is invoked on its target every frame.
 	/// </summary>
 	void Update(){
 		if(buttonDown){
-			Invoke(GetComponent<UIButton>().onClick[0].methodName, 0f);
+			GetComponent<UIButton>().onClick[0].target.Invoke(GetComponent<UIButton>().onClick[0].methodName, 0f);
 		}
 	}
 	

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Moves to a target point while turning to face it, and once there fires one pooled projectile
 /// every coolDown seconds, picking a new random target each time it arrives.
 /// </summary>
-public class GreenShip: MonoBehaviour {
+public class GreenShip: MonoBehaviour, IShip {
 	public GameObject projectile;
 	public GameObject bigProjectile;
 	public GameObject player;

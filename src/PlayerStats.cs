@@ -226,13 +226,13 @@ public class PlayerStats : MonoBehaviour {
 			score += 10 * bonusMultiplier;
 			break;
 		case ShipStats.ShipType.purple:
-			score += Consts.brownAndPurpleDamage * bonusMultiplier;
+			score += Consts.brownAndPurpleScore * bonusMultiplier;
 			break;
 		case ShipStats.ShipType.brown:
-			score += Consts.brownAndPurpleDamage * bonusMultiplier;
+			score += Consts.brownAndPurpleScore * bonusMultiplier;
 			break;
 		case ShipStats.ShipType.yellow:
-			score += Consts.yellowDamage * bonusMultiplier;
+			score += Consts.yellowScore * bonusMultiplier;
 			break;
 		case ShipStats.ShipType.buyHp:
 			score -= 500;

@@ -198,9 +198,6 @@ public class ProjectileStats : MonoBehaviour {
 	}
 
 
-	/// <summary>
-	/// BIG has no case, so its BigProjectile movement is not stopped here.
-	/// </summary>
 	void CancelMovement ()
 	{
 		switch (myType) 
@@ -222,6 +219,9 @@ public class ProjectileStats : MonoBehaviour {
 				break;
 		case ProjectileType.yellowAndBlue:
 				GetComponent<BlueProjectile>().enabled = false;
+				break;
+		case ProjectileType.BIG:
+				GetComponent<BigProjectile>().enabled = false;
 				break;
 		}
 

@@ -62,8 +62,7 @@ public class PurpleProjectile : MonoBehaviour
 		// Reset uses a rotation speed of 4 rather than the field default of 1.5.
 		rotationSpeed = 4;
 		wanderTime = 0.5f;
-		// Reset does not restore temporaryTime, so a reused projectile skips the initial snap and
-		// turns gradually from the start.
+		temporaryTime = 1;
 		lifeTime = 9;
 
 		SetSpeed ();

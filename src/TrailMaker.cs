@@ -33,8 +33,7 @@ public class TrailMaker : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Distance is measured from lastSpawn, which only CreatePoint updates; reused points do
-        // not move it.
+        // Distance is measured from lastSpawn, the point placed last, new or reused.
         currentDistance = Vector3.Distance(mTrans.position, lastSpawn.position);
         if (currentDistance >= beetweenPointsDistance)
         {
@@ -63,6 +62,7 @@ public class TrailMaker : MonoBehaviour
             lastPoint.Initialize(this);
             lastPoint.gameObject.SetActive(true);
             lastPoint.transform.position = mTrans.position;
+            lastSpawn = lastPoint.transform;
         }
         else
         {

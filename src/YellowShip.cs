@@ -4,7 +4,7 @@ using UnityEngine;
 /// Moves into place, then fires a yellow pair from two gun points every 3 seconds and one blue shot
 /// from between them every 5 seconds.
 /// </summary>
-public class YellowShip: MonoBehaviour {
+public class YellowShip: MonoBehaviour, IShip {
 	public GameObject projectile;
 
 	private GameObject turret;
