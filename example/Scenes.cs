@@ -78,10 +78,8 @@ public static class Scenes
 		manager.musicSlider = Make("MusicSlider", audio).AddComponent<UISlider>();
 		manager.music = Make("Music", audio).AddComponent<AudioSource>();
 		manager.music.clip = new AudioClip("music");
-		manager.music.loop = true;
 		manager.movement = Make("Movement", audio).AddComponent<AudioSource>();
 		manager.movement.clip = new AudioClip("movement");
-		manager.movement.loop = true;
 	}
 
 	static void Menu()

@@ -47,7 +47,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool loop;
 		[NonSerialized] public bool isPlaying;
 
 		public void Play()

@@ -159,7 +159,7 @@ namespace UnityEngine
 		/// <summary>Spherical interpolation; t is clamped to 0..1.</summary>
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
-			t = Mathf.Clamp01(t);
+			t = Mathf.Clamp(t, 0, 1);
 			double dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 			if (dot < 0)
 			{
@@ -206,20 +206,14 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Rad2Deg = 180f / PI;
-		public const float Deg2Rad = PI / 180f;
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
-		public static float Clamp01(float value) { return Clamp(value, 0, 1); }
 	}
 
 	public static class Random

@@ -7,12 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	/// <summary>Marks a private field that Instantiate copies, as Unity's serializer does.</summary>
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute
-	{
-	}
-
 	public class Object
 	{
 		[NonSerialized] internal bool destroyed;
@@ -59,15 +53,10 @@ namespace UnityEngine
 			return o != null;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			return Instantiate(original, source.transform.position, source.transform.rotation);
-		}
-
 		/// <summary>
 		/// Copies the GameObject (or the component's GameObject) with its children and components.
-		/// Field values are copied; references into the copied hierarchy point at the copies.
+		/// Public fields, and the stand-ins' own fields, are copied as Unity's serializer does;
+		/// references into the copied hierarchy point at the copies.
 		/// </summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
@@ -117,7 +106,7 @@ namespace UnityEngine
 				{
 					if (field.IsDefined(typeof(NonSerializedAttribute)) || typeof(Delegate).IsAssignableFrom(field.FieldType))
 						continue;
-					bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField)) || type.Assembly == typeof(Object).Assembly;
+					bool serialized = field.IsPublic || type.Assembly == typeof(Object).Assembly;
 					if (serialized)
 						field.SetValue(to, CopyValue(field.GetValue(from), map));
 				}
@@ -168,10 +157,6 @@ namespace UnityEngine
 		[NonSerialized] Transform ownTransform;
 
 		public string tag = "Untagged";
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
@@ -326,10 +311,6 @@ namespace UnityEngine
 			return attachedObject.GetComponentInChildren<T>();
 		}
 
-		public void SendMessage(string methodName, object value = null)
-		{
-			attachedObject.SendMessage(methodName, value);
-		}
 	}
 
 	public class Behaviour : Component

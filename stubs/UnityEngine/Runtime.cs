@@ -41,14 +41,13 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Screen
 	{
 		public static int width { get; private set; } = 1280;
 		public static int height { get; private set; } = 800;
-		public static int sleepTimeout = SleepTimeout.SystemSetting;
+		public static int sleepTimeout;
 
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
@@ -59,7 +58,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Space, Escape, Return
+		None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
 	}
 
 	public static class Input
@@ -78,11 +77,6 @@ namespace UnityEngine
 		public static void Log(object message)
 		{
 			Console.WriteLine(message);
-		}
-
-		public static void LogWarning(object message)
-		{
-			Console.WriteLine("Warning: " + message);
 		}
 
 		public static void LogError(object message)
@@ -128,25 +122,12 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static int GetInt(string key, int defaultValue = 0) { return HasKey(key) ? int.Parse(Values[key], CultureInfo.InvariantCulture) : defaultValue; }
 		public static float GetFloat(string key, float defaultValue = 0f) { return HasKey(key) ? float.Parse(Values[key], CultureInfo.InvariantCulture) : defaultValue; }
-		public static string GetString(string key, string defaultValue = "") { return HasKey(key) ? Values[key] : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static void SetString(string key, string value) { Set(key, value); }
 
 		static void Set(string key, string value)
 		{
 			Values[key] = value;
-			changed = true;
-		}
-
-		public static void DeleteKey(string key)
-		{
-			changed |= Values.Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
 			changed = true;
 		}
 
