@@ -184,8 +184,8 @@ public static class Scenes
 		ships.purpleShip = Ship<PurpleShip>("PurpleShip", prefabs, projectile, bonus, false);
 		ships.yellowShip = Ship<YellowShip>("YellowShip", prefabs, projectile, bonus, true);
 		GameObject yellowTurret = ships.yellowShip.transform.GetChild(0).GetChild(0).gameObject;
-		Make("GunPoint1", yellowTurret, -0.5f, 1);
-		Make("GunPoint2", yellowTurret, 0.5f, 1);
+		Make("GunPoint1", yellowTurret, -0.5f, -1);
+		Make("GunPoint2", yellowTurret, 0.5f, -1);
 		Host.Prefab(prefabs);
 
 		GameObject hud = Make("HUD");
@@ -257,13 +257,13 @@ public static class Scenes
 
 		level.nextLevelCampaignPanel = Hidden("NextLevelPanel", hud);
 		Button("NextLevelButton", level.nextLevelCampaignPanel, level, "NextLevel");
-		EndLevelStars stars = Make("EndLevelStars", level.nextLevelCampaignPanel).AddComponent<EndLevelStars>();
-		stars.star1Full = Make("Star1Full", stars.gameObject);
-		stars.star1Empty = Make("Star1Empty", stars.gameObject);
-		stars.star2Full = Make("Star2Full", stars.gameObject);
-		stars.star2Empty = Make("Star2Empty", stars.gameObject);
-		stars.star3Full = Make("Star3Full", stars.gameObject);
-		stars.star3Empty = Make("Star3Empty", stars.gameObject);
+		EndLevelStars stars = Make("EndLevelStars", hud).AddComponent<EndLevelStars>();
+		stars.star1Full = Make("Star1Full", level.nextLevelCampaignPanel);
+		stars.star1Empty = Make("Star1Empty", level.nextLevelCampaignPanel);
+		stars.star2Full = Make("Star2Full", level.nextLevelCampaignPanel);
+		stars.star2Empty = Make("Star2Empty", level.nextLevelCampaignPanel);
+		stars.star3Full = Make("Star3Full", level.nextLevelCampaignPanel);
+		stars.star3Empty = Make("Star3Empty", level.nextLevelCampaignPanel);
 
 		GameObject sceneObject = Make("SceneObject");
 		sceneObject.AddComponent<CSVStreamReader>();
@@ -289,7 +289,7 @@ public static class Scenes
 		GameObject turret = Make("Turret", ship);
 		turret.AddComponent<tk2dSprite>();
 		turret.AddComponent<tk2dSpriteAnimator>();
-		Make("ShootingPoint", turret, 0, 1);
+		Make("ShootingPoint", turret, 0, -1);
 		if (turretAims)
 			turret.AddComponent<FollowPlayer>();
 		else
