@@ -155,10 +155,10 @@ public class LevelManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keeps the best stars of the level under the difficulty's key followed by the level number,
-	/// e.g. "LUMI_EL3", where the menu's level buttons read them.
+	/// The PlayerPrefs key of a level's stars on the chosen difficulty: the difficulty's key
+	/// followed by the level number, e.g. "LUMI_EL3". The menu's level buttons read the same keys.
 	/// </summary>
-	void SaveStars(int stars)
+	public static string StarsKey(int level)
 	{
 		string levelKey = string.Empty;
 		switch (GameType.instance.gameDificulty)
@@ -173,8 +173,15 @@ public class LevelManager : MonoBehaviour
 			levelKey = Consts.hardLevelCurrencySource;
 			break;
 		}
-		levelKey += GameType.instance.selectedLevel;
+		return levelKey + level;
+	}
 
+	/// <summary>
+	/// Keeps the best stars of the level.
+	/// </summary>
+	void SaveStars(int stars)
+	{
+		string levelKey = StarsKey(GameType.instance.selectedLevel);
 		if (stars > PlayerPrefs.GetInt(levelKey, 0))
 		{
 			PlayerPrefs.SetInt(levelKey, stars);

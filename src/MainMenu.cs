@@ -76,16 +76,13 @@ public class MainMenu : MonoBehaviour {
 	/// </summary>
 	void FillLevelButtons ()
 	{
-		string key = Consts.easyLevelCurrencySource;
 		int checkPoint = Consts.easyDificultyCheckPoint;
 		switch (GameType.instance.gameDificulty)
 		{
 		case GameType.Dificulty.medium:
-			key = Consts.mediumLevelCurrencySource;
 			checkPoint = Consts.mediumDificultyCheckPoint;
 			break;
 		case GameType.Dificulty.hard:
-			key = Consts.hardLevelCurrencySource;
 			checkPoint = Consts.hardDificultyCheckPoint;
 			break;
 		}
@@ -97,7 +94,7 @@ public class MainMenu : MonoBehaviour {
 			UILabel label = levelButtons[i].transform.GetChild (0).GetComponent<UILabel> ();
 			if (open)
 			{
-				int stars = PlayerPrefs.GetInt (key + level, 0);
+				int stars = PlayerPrefs.GetInt (LevelManager.StarsKey (level), 0);
 				label.text = level.ToString ();
 				levelButtons[i].SetStars (stars);
 				if (level % checkPoint == 0)
