@@ -65,8 +65,6 @@ namespace UnityEngine
 		public static void Start(int buildIndex)
 		{
 			Remove(new List<GameObject>(objects));
-			coroutines.Clear();
-			invokes.Clear();
 			destroyQueue.Clear();
 			pendingLoad = null;
 			keysPressed.Clear();
