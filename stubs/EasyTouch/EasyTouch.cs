@@ -1,17 +1,15 @@
 // Stand-in for EasyTouch: the swipe-end event; the host raises swipes with RaiseSwipeEnd.
 public class EasyTouch
 {
-	public enum SwipeType { None, Left, Right, Up, Down, Other }
+	public enum SwipeType { Left, Right }
 
 	public delegate void SwipeEndHandler(Gesture gesture);
 
 	public static event SwipeEndHandler On_SwipeEnd;
 
-	static float swipeTolerance;
-
+	/// <summary>Has no effect: the host says which way each swipe goes.</summary>
 	public static void SetSwipeTolerance(float tolerance)
 	{
-		swipeTolerance = tolerance;
 	}
 
 	public static void RaiseSwipeEnd(SwipeType type)

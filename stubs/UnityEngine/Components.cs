@@ -47,11 +47,9 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		[NonSerialized] public bool isPlaying;
 
 		public void Play()
 		{
-			isPlaying = true;
 		}
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
@@ -128,7 +126,6 @@ namespace UnityEngine
 	public class CircleCollider2D : Collider2D
 	{
 		public float radius = 0.5f;
-		public Vector2 center;
 
 		internal float WorldRadius
 		{
@@ -137,7 +134,7 @@ namespace UnityEngine
 
 		internal override void Bounds(out Vector2 min, out Vector2 max)
 		{
-			Vector2 middle = Offset(center);
+			Vector2 middle = transform.position;
 			min = middle - Vector2.one * WorldRadius;
 			max = middle + Vector2.one * WorldRadius;
 		}

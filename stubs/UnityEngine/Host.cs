@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<PendingInvoke> invokes = new List<PendingInvoke>();
-		internal static List<Object> destroyQueue = new List<Object>();
 		internal static bool loading;
 		internal static AsyncOperation pendingLoad;
 		internal static int pendingLoadIndex;
@@ -65,7 +64,6 @@ namespace UnityEngine
 		public static void Start(int buildIndex)
 		{
 			Remove(new List<GameObject>(objects));
-			destroyQueue.Clear();
 			pendingLoad = null;
 			keysPressed.Clear();
 			Time.time = 0;
@@ -141,9 +139,6 @@ namespace UnityEngine
 					Resume(coroutine);
 				}
 
-			foreach (Object doomed in destroyQueue.ToArray())
-				DestroyNow(doomed);
-			destroyQueue.Clear();
 			Input.keysDown.Clear();
 			if (pendingLoad != null)
 				Load(pendingLoadIndex);
@@ -202,27 +197,6 @@ namespace UnityEngine
 			foreach (Transform child in root.transform.children.ToArray())
 				foreach (GameObject go in Tree(child.gameObject))
 					yield return go;
-		}
-
-		static void DestroyNow(Object target)
-		{
-			if (target.destroyed)
-				return;
-			if (target is GameObject go)
-			{
-				go.transform.SetParentRaw(null);
-				Remove(new List<GameObject>(Tree(go)));
-				return;
-			}
-			var component = (Component)target;
-			if (component is MonoBehaviour script && script.awoken)
-			{
-				if (script.enabled && script.gameObject.activeInHierarchy)
-					Call(script, "OnDisable", null);
-				Call(script, "OnDestroy", null);
-			}
-			component.gameObject.components.Remove(component);
-			component.destroyed = true;
 		}
 
 		/// <summary>OnDisable on what was running, OnDestroy on what woke, then the objects are gone.</summary>
@@ -396,13 +370,13 @@ namespace UnityEngine
 		static bool Overlap(Collider2D a, Collider2D b)
 		{
 			if (a is CircleCollider2D circleA && b is CircleCollider2D circleB)
-				return (circleA.Offset(circleA.center) - circleB.Offset(circleB.center)).magnitude < circleA.WorldRadius + circleB.WorldRadius;
+				return ((Vector2)circleA.transform.position - (Vector2)circleB.transform.position).magnitude < circleA.WorldRadius + circleB.WorldRadius;
 			if (b is CircleCollider2D)
 				return Overlap(b, a);
 			b.Bounds(out Vector2 min, out Vector2 max);
 			if (a is CircleCollider2D circle)
 			{
-				Vector2 middle = circle.Offset(circle.center);
+				Vector2 middle = circle.transform.position;
 				Vector2 closest = new Vector2(Mathf.Clamp(middle.x, min.x, max.x), Mathf.Clamp(middle.y, min.y, max.y));
 				return (middle - closest).magnitude < circle.WorldRadius;
 			}

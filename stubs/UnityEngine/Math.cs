@@ -23,14 +23,8 @@ namespace UnityEngine
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).magnitude < 1e-5f; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-		public override bool Equals(object other) { return other is Vector2 v && this == v; }
-		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y); }
 	}
 
 	public struct Vector3
@@ -42,10 +36,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 			this.z = z;
-		}
-
-		public Vector3(float x, float y) : this(x, y, 0)
-		{
 		}
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
@@ -85,9 +75,7 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -140,7 +128,6 @@ namespace UnityEngine
 				double ax = Math.Asin(Math.Max(-1, Math.Min(1, -m12)));
 				return new Vector3(Degrees(ax), Degrees(Math.Atan2(m02, m22)), Degrees(Math.Atan2(m10, m11)));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float Degrees(double radians)
@@ -198,8 +185,6 @@ namespace UnityEngine
 			Quaternion result = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
 			return new Vector3(result.x, result.y, result.z);
 		}
-
-		public override string ToString() { return eulerAngles.ToString(); }
 	}
 
 	public static class Mathf
@@ -208,7 +193,6 @@ namespace UnityEngine
 		public const float Rad2Deg = 180f / PI;
 
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }

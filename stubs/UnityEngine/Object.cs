@@ -48,11 +48,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return o != null;
-		}
-
 		/// <summary>
 		/// Copies the GameObject (or the component's GameObject) with its children and components.
 		/// Public fields, and the stand-ins' own fields, are copied as Unity's serializer does;
@@ -132,12 +127,6 @@ namespace UnityEngine
 				return copy;
 			}
 			return value;
-		}
-
-		/// <summary>Destroys the object at the end of the frame.</summary>
-		public static void Destroy(Object obj)
-		{
-			Host.destroyQueue.Add(obj);
 		}
 
 		/// <summary>Keeps the object's root GameObject when a new scene loads.</summary>
@@ -293,7 +282,6 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return attachedObject.tag; }
-			set { attachedObject.tag = value; }
 		}
 
 		public bool CompareTag(string otherTag)

@@ -15,14 +15,7 @@ namespace UnityEngine
 
 		public Vector3 localPosition
 		{
-			get { return localPositionValue; }
 			set { localPositionValue = value; }
-		}
-
-		public Quaternion localRotation
-		{
-			get { return localRotationValue; }
-			set { localRotationValue = value; }
 		}
 
 		public Vector3 localScale
@@ -50,7 +43,6 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles
 		{
-			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
 		}
 
@@ -80,11 +72,6 @@ namespace UnityEngine
 		public Transform root
 		{
 			get { return parentTransform == null ? this : parentTransform.root; }
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
 		}
 
 		internal void SetParentRaw(Transform value)
