@@ -1,6 +1,6 @@
 // The start: a console host that does Unity's part for the game. It builds the scenes, runs the
 // frames and turns typed commands (one a line on standard input) into touches.
-//   dotnet run --project example -- [--screen 1280x800] [--prefs player.prefs]
+//   dotnet run --project example -- [--screen 1280x800] [--prefs player.prefs] [--controls dual|single]
 using System;
 using System.Globalization;
 using System.Text;
@@ -11,6 +11,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		int width = 1280, height = 800;
+		LevelManager.Controll controls = LevelManager.Controll.dualJoystick;
 		Host.prefsFile = "player.prefs";
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
@@ -22,9 +23,11 @@ public static class Program
 			}
 			else if (args[i] == "--prefs")
 				Host.prefsFile = args[i + 1];
+			else if (args[i] == "--controls" && args[i + 1] == "single")
+				controls = LevelManager.Controll.singleJoystick;
 		}
 		Screen.SetResolution(width, height, false);
-		Scenes.Register();
+		Scenes.Register(controls);
 		Host.Start(0);
 		string line;
 		while ((line = System.Console.ReadLine()) != null)
@@ -91,7 +94,7 @@ public static class Commands
 		return float.Parse(word, CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>Every active object, its position and what a player would see of it.</summary>
+	/// <summary>Every active object, its position and what a player would see of it, or Unity's inspector of TestCSV.</summary>
 	public static string Show()
 	{
 		var text = new StringBuilder();
@@ -114,6 +117,9 @@ public static class Commands
 					text.Append(" clip ").Append(animator.currentClip);
 				else if (component is SpriteRenderer renderer && renderer.sprite != null)
 					text.Append(" sprite ").Append(renderer.sprite.name);
+				else if (component is TestCSV test)
+					text.Append(" testString \"").Append(test.testString).Append("\" testfloat ").Append(test.testfloat.ToString(CultureInfo.InvariantCulture))
+						.Append(" testArray \"").Append(string.Join(",", test.testArray ?? new string[0])).Append('"');
 			}
 			text.AppendLine();
 		}

@@ -6,8 +6,12 @@ using UnityEngine;
 
 public static class Scenes
 {
-	public static void Register()
+	/// <summary>The game scene's LevelManager.gameControll, which Unity's scene would hold.</summary>
+	static LevelManager.Controll controls;
+
+	public static void Register(LevelManager.Controll gameControll = LevelManager.Controll.dualJoystick)
 	{
+		controls = gameControll;
 		Host.RegisterScene(0, Menu);
 		Host.RegisterScene(1, Game);
 	}
@@ -152,6 +156,7 @@ public static class Scenes
 		Common();
 
 		LevelManager level = Make("LevelManager").AddComponent<LevelManager>();
+		level.gameControll = controls;
 		level.projectilesPoolObject = Make("Projectiles");
 		level.bonusesPoolObject = Make("Bonuses");
 		level.joysticks = Make("Joysticks");

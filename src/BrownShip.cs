@@ -98,13 +98,15 @@ public class BrownShip : MonoBehaviour,IShip {
 	}
 	
 	/// <summary>
-	/// The x and y passed in are overwritten by a random position from ShipManager.
+	/// The x and y passed in are overwritten by a random position from ShipManager, and their point
+	/// is freed.
 	/// </summary>
 	public void SetPosition(float x, float y)
 	{
 		placeToPosition.x=x;
 		placeToPosition.y=y;
 		placeToPosition=GetNewPosition();
+		ShipManager.instance.UnregisterPosition((int)x,(int)y);
 		myStats.myPosition=placeToPosition;
 		SetShootingPoint();
 	}
@@ -189,6 +191,8 @@ public class BrownShip : MonoBehaviour,IShip {
 			myProjectiles.RemoveAt(0);
 		}
 		placeToPosition=GetNewPosition();
+		ShipManager.instance.UnregisterPosition((int)myStats.myPosition.x,(int)myStats.myPosition.y);
+		myStats.myPosition=placeToPosition;
 		Teleport();
 	}
 

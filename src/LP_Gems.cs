@@ -2,11 +2,16 @@ using UnityEngine;
 
 /// <summary>
 /// The player's gems, kept in PlayerPrefs and saved at once, so they outlive a scene load started
-/// straight after a change.
+/// straight after a change, and shown on the HUD.
 /// </summary>
 public class LP_Gems : MonoBehaviour {
 
 	public const string gemsKey = "LUMI_gems";
+
+	void Start ()
+	{
+		ShowGems ();
+	}
 
 	public int GetGemValue ()
 	{
@@ -21,5 +26,14 @@ public class LP_Gems : MonoBehaviour {
 	{
 		PlayerPrefs.SetInt (gemsKey, Mathf.Clamp (GetGemValue () + value, 0, Consts.maxLillies));
 		PlayerPrefs.Save ();
+		ShowGems ();
+	}
+
+	/// <summary>
+	/// Writes the gems on the HUD's currency label.
+	/// </summary>
+	void ShowGems ()
+	{
+		PlayerStats.instance.currentCurrencyLabel.text = GetGemValue ().ToString ();
 	}
 }

@@ -69,6 +69,7 @@ public class LevelManager : MonoBehaviour
 			gameTheme = Theme.theme2;
 		}
 		ChangeThemeEvent(gameTheme);
+		PlayerStats.instance.currentLevelLabel.text = "Level: " + GameType.instance.selectedLevel;
 
 		int numberOfShips = 0;
 		switch (GameType.instance.gameDificulty)
@@ -96,11 +97,12 @@ public class LevelManager : MonoBehaviour
 
 	/// <summary>
 	/// The whole wave is registered at once when it is sent, so the level is over when the last
-	/// registered object goes.
+	/// registered object goes, unless the player is dead: its collider is off from its explosion
+	/// until Continue brings it back.
 	/// </summary>
 	public void UnregisterObject(GameObject registeredObject)
 	{
-		if (registeredObjects.Remove(registeredObject) && registeredObjects.Count == 0)
+		if (registeredObjects.Remove(registeredObject) && registeredObjects.Count == 0 && PlayerStats.instance.GetComponent<PolygonCollider2D>().enabled)
 		{
 			LevelFinished();
 		}
@@ -220,7 +222,7 @@ public class LevelManager : MonoBehaviour
 
 	/// <summary>
 	/// The continue button, a child of watchAdButton: spends Consts.lifeCost gems, if there are
-	/// enough, to bring the player back into the wave that is still going.
+	/// enough, to bring the player back into the wave, or to the level's end if the wave is gone.
 	/// </summary>
 	public void Continue()
 	{
@@ -230,6 +232,10 @@ public class LevelManager : MonoBehaviour
 			PlayerStats.instance.Reset();
 			PlayerStats.instance.ResetMovement();
 			watchAdButton.SetActive(false);
+			if (registeredObjects.Count == 0)
+			{
+				LevelFinished();
+			}
 		}
 	}
 

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Sends the waves of enemy ships to free whole-number points and keeps the roots of dead ships,
-/// by type, for the next ship of that type.
+/// Sends the waves of enemy ships in from the right edge to free whole-number points and keeps the
+/// roots of dead ships, by type, for the next ship of that type.
 /// </summary>
 public class ShipManager : MonoBehaviour
 {
@@ -45,19 +45,21 @@ public class ShipManager : MonoBehaviour
 		int typeIndex = Random.Range(0, shipTypes.Length);
 		List<GameObject> pool = shipsPool[shipTypes[typeIndex]];
 		Vector3 position = GetRandomPosition();
+		Vector3 start = new Vector3(Consts.maxX + Consts.offset, position.y, -10);
 		GameObject root;
 
 		if (pool.Count > 0)
 		{
 			root = pool[0];
 			pool.RemoveAt(0);
+			root.transform.position = start;
 			root.SetActive(true);
 			root.transform.GetChild(0).GetComponent<ShipStats>().Reset();
 			root.transform.GetChild(0).GetComponent<IShip>().SetStats();
 		}
 		else
 		{
-			root = (GameObject)Instantiate(shipPrefabs[typeIndex], new Vector3(Consts.maxX + Consts.offset, position.y, -10), Quaternion.identity);
+			root = (GameObject)Instantiate(shipPrefabs[typeIndex], start, Quaternion.identity);
 		}
 
 		IShip ship = root.transform.GetChild(0).GetComponent<IShip>();

@@ -33,11 +33,12 @@ public class AdsTests
 		Play.NoErrors();
 	}
 
-	// Issue 7.2: the rewarded offer shows the zone's amount; accepting pays one gem on the done panel, declining closes it; the hidden next-level panel comes back
+	// Issue 7.2 and 13.3: the rewarded offer shows the zone's amount; accepting pays one gem on the done panel and the HUD, declining closes it; the hidden next-level panel comes back
 	[Fact]
 	public void RewardedAdPaysAGem()
 	{
 		Play.Game();
+		Assert.Equal(Consts.startingCurrency.ToString(), Play.Find<UILabel>("Currency").text);
 		GameObject panel = LevelManager.instance.nextLevelCampaignPanel;
 		panel.SetActive(true);
 		Play.Do("click ShowIncentiveAd");
@@ -45,7 +46,7 @@ public class AdsTests
 		Assert.False(panel.activeSelf);
 		Play.Do("click AcceptAd");
 		Assert.Equal((false, true, "1"), (panel.activeSelf, GameObject.Find("AdDone") != null, Play.Find<UILabel>("AdValue").text));
-		Assert.Equal(Consts.startingCurrency + 1, Play.Find<LP_Gems>("Gems").GetGemValue());
+		Assert.Equal((Consts.startingCurrency + 1).ToString(), Play.Find<UILabel>("Currency").text);
 		Play.Do("click CloseAd");
 		Assert.True(panel.activeSelf);
 		Play.Do("click ShowIncentiveAd");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -47,7 +48,7 @@ public class LevelTests
 		return !snapping || p.dead || to.magnitude < 1 || Vector3.Distance(p.transform.rotation * Vector3.up, to.normalized) < 0.1f;
 	}
 
-	// Job 1: waves fly into distinct free points and every kind fires its own way (issue 9.1, 9.3)
+	// Job 1: waves fly into distinct free points, brown ships teleport between the points they hold, and every kind fires its own way (issues 9.1, 9.3, 12.3)
 	[Fact]
 	public void WavesFlyToFreePointsAndEachKindFires()
 	{
@@ -57,9 +58,9 @@ public class LevelTests
 		Wave(Consts.mediumNumberOfShips);
 		Host.Run(15);
 		Assert.DoesNotContain(Live<ProjectileStats>(), p => p.myType == ProjectileStats.ProjectileType.BIG);
-		Play.Game(GameType.Dificulty.hard, seed: 37);
+		Play.Game(GameType.Dificulty.hard, seed: 25);
 		List<ShipStats> ships = Wave(Consts.hardNumberOfShips);
-		var reached = new HashSet<ShipStats>();
+		var reached = new Dictionary<ShipStats, Vector3>();
 		var away = new HashSet<ShipStats>();
 		var most = new Dictionary<ProjectileStats.ProjectileType, int>();
 		var flying = new List<ProjectileStats>();
@@ -69,10 +70,11 @@ public class LevelTests
 			Host.Frame();
 			foreach (ShipStats s in ships)
 			{
-				float off = ((Vector2)(s.transform.position - s.myPosition)).magnitude;
-				if (off < 0.1f)
-					reached.Add(s);
-				else if (off > 0.5f && reached.Contains(s))
+				bool on = ((Vector2)(s.transform.position - s.myPosition)).magnitude < 0.1f;
+				Assert.True(on || s.myType != ShipStats.ShipType.brown || !reached.ContainsKey(s), "a brown ship left the point it holds");
+				if (on)
+					reached.TryAdd(s, s.transform.position);
+				if (reached.ContainsKey(s) && ((Vector2)(s.transform.position - reached[s])).magnitude > 0.5f)
 					away.Add(s);
 			}
 			List<ProjectileStats> now = Live<ProjectileStats>();
@@ -96,7 +98,7 @@ public class LevelTests
 		Play.NoErrors();
 	}
 
-	// Job 2: crossfire costs a ship one health and a BIG all of it; a kill scores with the combo, explodes and pools the ship for a later wave (issue 9.6)
+	// Job 2: crossfire costs a ship one health and a BIG all of it; a kill scores with the combo, explodes, frees its point and pools the ship to fly in again (issues 9.6, 12.1, 12.3)
 	[Fact]
 	public void CrossfireKillsScoreAndPoolShips()
 	{
@@ -126,6 +128,8 @@ public class LevelTests
 			Host.Frame();
 		List<ShipStats> next = Wave(Consts.easyNumberOfShips);
 		Assert.Contains(next, wave.Contains);
+		Assert.All(next, s => Assert.True(s.transform.parent.position.x > Consts.maxX));
+		Assert.Equal(next.Count, ((List<Vector3>)typeof(ShipManager).GetField("takenPositions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ShipManager.instance)).Count);
 		Assert.All(next, s => Assert.Equal(s.maxHp, s.currentHp));
 		Play.NoErrors();
 	}
@@ -157,6 +161,7 @@ public class LevelTests
 		PlayerPrefs.SetInt(LP_Gems.gemsKey, Consts.lifeCost);
 		Play.Do("click ContinueButton");
 		Assert.Equal(0, PlayerPrefs.GetInt(LP_Gems.gemsKey));
+		Assert.Equal("0", Play.Find<UILabel>("Currency").text);
 		Assert.Null(GameObject.Find("WatchAdButton"));
 		Assert.Equal(player.maxHp, player.currentHp);
 		Assert.NotNull(GameObject.Find("PlayerSprite"));
@@ -172,8 +177,8 @@ public class LevelTests
 		Play.Game(GameType.Dificulty.hard, GameType.GamePlayType.survival, seed: 44);
 		Host.Run(9.6f);
 		Assert.Empty(Live<BonusClass>());
-		Play.Game(GameType.Dificulty.hard, GameType.GamePlayType.campaign, seed: 44);
-		Host.Run(9.6f);
+		Play.Game(GameType.Dificulty.hard, GameType.GamePlayType.campaign, seed: 254);
+		Host.Run(9);
 		List<BonusClass> bonuses = Live<BonusClass>();
 		Assert.Equal(4, bonuses.Count);
 		PlayerStats player = PlayerStats.instance;
@@ -201,12 +206,13 @@ public class LevelTests
 		Play.NoErrors();
 	}
 
-	// Job 5: a campaign level ends with its stars and goes on to a faster level in the next theme (issue 9.2); survival waves follow each other
+	// Job 5: a campaign level ends with its stars and goes on to a faster level in the next theme, shown on the HUD (issues 9.2, 13.3); survival waves follow each other
 	[Fact]
 	public void LevelsEndWithStarsAndGoOn()
 	{
 		Play.Game(GameType.Dificulty.easy, level: 4, seed: 118);
 		Assert.Equal("background1", Play.Find<SpriteRenderer>("Background").sprite.name);
+		Assert.Equal("Level: 4", Play.Find<UILabel>("Level").text);
 		for (int frame = 0; frame < 900 && GameObject.Find("NextLevelPanel") == null; frame++)
 			Host.Frame();
 		Play.NoErrors();
@@ -225,6 +231,7 @@ public class LevelTests
 		Assert.Equal(-Consts.initialSpeedEasy - 4 * Consts.easySpeedBonus, PlayerStats.instance.movement.playerSpeed, 3);
 		Assert.Equal(100, PlayerStats.instance.currentHp);
 		Assert.Equal("background2", Play.Find<SpriteRenderer>("Background").sprite.name);
+		Assert.Equal("Level: 5", Play.Find<UILabel>("Level").text);
 		Assert.Null(GameObject.Find("NextLevelPanel"));
 		Assert.NotNull(GameObject.Find("Joysticks"));
 		Wave(Consts.easyNumberOfShips);
@@ -239,6 +246,28 @@ public class LevelTests
 		Assert.Equal(-Consts.initialSpeedEasy - Consts.easySpeedBonus, PlayerStats.instance.movement.playerSpeed, 3);
 		Assert.Null(GameObject.Find("NextLevelPanel"));
 		Assert.Equal(0, PlayerPrefs.GetInt("LUMI_EL1"));
+		Play.NoErrors();
+	}
+
+	// Issue 12.2: while the player is dead an emptied field does not end the level; continuing onto it does
+	[Fact]
+	public void DeadPlayerEndsTheLevelOnlyWhenItContinues()
+	{
+		Play.Game(GameType.Dificulty.hard);
+		PlayerStats.instance.Die();
+		Host.Run(1.1f);
+		foreach (ShipStats ship in Live<ShipStats>().Where(s => s.GetComponent<BoxCollider2D>().enabled))
+			ship.Die();
+		Host.Run(15);
+		Assert.Empty(Live<ShipStats>());
+		Assert.All(Live<ProjectileStats>(), p => Assert.True(p.dead));
+		Assert.Null(GameObject.Find("NextLevelPanel"));
+		Assert.Equal(0, PlayerPrefs.GetInt("LUMI_HL1"));
+		PlayerPrefs.SetInt(LP_Gems.gemsKey, Consts.lifeCost);
+		Play.Do("click ContinueButton");
+		Assert.NotNull(GameObject.Find("NextLevelPanel"));
+		Assert.Equal(3, PlayerPrefs.GetInt("LUMI_HL1"));
+		Assert.Null(GameObject.Find("WatchAdButton"));
 		Play.NoErrors();
 	}
 }

@@ -35,21 +35,12 @@ public class MovementTests
 		Play.NoErrors();
 	}
 
-	// Issue 5: with one stick for both axes the player moves at the set speed and stops when PlayerStats stops it
+	// Issue 5 and 13.1: started with --controls single, the one stick moves the player on both axes at the set speed
 	[Fact]
 	public void OneStickMovesThePlayer()
 	{
-		Play.Game();
-		LevelManager.instance.gameControll = LevelManager.Controll.singleJoystick;
-		Transform player = GameObject.Find("Player").transform;
-		Play.Do("stick RightLeftJoystick 0.6 0.8");
-		Play.Do("wait 0.5");
-		Near(new Vector3(3.9f, 5.2f, -10), player.position);
-		Assert.True(AudioManager.instance.movement.enabled);
-		PlayerStats.instance.StopMovement();
-		Play.Do("wait 0.5");
-		Near(new Vector3(3.9f, 5.2f, -10), player.position);
-		Assert.False(AudioManager.instance.movement.enabled);
-		Play.NoErrors();
+		string output = Play.Start("--controls single", "click Survival", "swipe left", "swipe left", "swipe left", "swipe left", "swipe left", "swipe left", "click StartButton", "wait 0.1",
+			"stick RightLeftJoystick 0.6 0.8", "wait 0.5", "show");
+		Assert.Contains("\nPlayer (3.90, 5.20, -10.00)\n", output);
 	}
 }

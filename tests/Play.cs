@@ -35,6 +35,16 @@ public static class Play
 		Host.Frame();
 	}
 
+	/// <summary>Runs the start with fresh PlayerPrefs, the options and the typed lines, and gives what it wrote.</summary>
+	public static string Start(string options, params string[] lines)
+	{
+		var written = new StringWriter();
+		Console.SetOut(written);
+		Console.SetIn(new StringReader(string.Join("\n", lines)));
+		Program.Main((options + " --prefs " + Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs")).Split(' ', StringSplitOptions.RemoveEmptyEntries));
+		return written.ToString();
+	}
+
 	/// <summary>Runs one typed command, as the example reads it.</summary>
 	public static void Do(string command)
 	{

@@ -22,6 +22,8 @@ public class StartTests
 		Assert.Equal("1.5", test.testString);
 		Assert.Equal(1.5f, test.testfloat);
 		Assert.Equal(new[] { "MagicFindWeapons", "1.5" }, test.testArray);
+		Play.Do("show");
+		Assert.Contains("SceneObject (0.00, 0.00, 0.00) testString \"1.5\" testfloat 1.5 testArray \"MagicFindWeapons,1.5\"\n", Play.output.ToString());
 		CSVStreamReader reader = Play.Find<CSVStreamReader>("SceneObject");
 		Assert.Equal(0f, reader.GetFloatParamFor("Missing"));
 		Assert.Null(reader.GetRow("Missing"));
@@ -117,11 +119,8 @@ public class StartTests
 	[Fact]
 	public void ProgramReadsCommandsAndShows()
 	{
-		var output = new StringWriter();
-		Console.SetOut(output);
-		Console.SetIn(new StringReader("wait 0.1\nclick Easy\nshow\n"));
-		Program.Main(new[] { "--screen", "1024x768", "--prefs", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs") });
-		Assert.Contains("Layout1.33", output.ToString());
-		Assert.Contains("label \"1\"", output.ToString());
+		string output = Play.Start("--screen 1024x768", "wait 0.1", "click Easy", "show");
+		Assert.Contains("Layout1.33", output);
+		Assert.Contains("label \"1\"", output);
 	}
 }
