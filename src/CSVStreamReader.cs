@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Linq;
 using System.IO;
 using UnityEngine;
@@ -131,7 +132,7 @@ public class CSVStreamReader : MonoBehaviour
             return 0f;
         }
 
-        success = float.TryParse(row[index], out param);
+        success = float.TryParse(row[index], NumberStyles.Float, CultureInfo.InvariantCulture, out param);
 
         if (success)
             return param;

@@ -71,6 +71,7 @@ public class PurpleShip: MonoBehaviour, IShip{
 	
 	public void Reset(){
 		this.currentCoolDown = coolDown;
+		canShoot = false;
 	}
 	
 	public void SetStats(){
@@ -148,10 +149,9 @@ public class PurpleShip: MonoBehaviour, IShip{
 			transform.parent.position = Vector3.MoveTowards(transform.parent.position, placeToPosition, speed*Time.deltaTime);
 			if(Mathf.Abs(transform.position.x - placeToPosition.x) < 0.1f){
 				if(Mathf.Abs(transform.position.y - placeToPosition.y) < 0.1f){
-					// Arrival is checked every frame while canMove stays true, so these calls
-					// repeat on each frame the ship sits at its target.
 					GetComponent<ShipStats>().enabled = true;
 					canShoot = true;
+					canMove = false;
 					myStats.SetNewAnimation();
 				}
 			}

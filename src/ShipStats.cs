@@ -53,8 +53,8 @@ public class ShipStats : MonoBehaviour
 	void Start()
 	{
 		currentTheme = LevelManager.instance.gameTheme;
-		// The handler added here is removed in Die, so a ship gets theme change events only while
-		// it is alive.
+		// The handler added here is removed in Die and added again in Reset, so a ship gets theme
+		// change events only while it is alive.
 		LevelManager.instance.ChangeThemeEvent+=new LevelManager.ThemeChanger(ChangeSpriteByTheme);
 	}
 	
@@ -233,6 +233,7 @@ public class ShipStats : MonoBehaviour
 	{
 		gameObject.SetActive (true);
 		myCollider.enabled = true;
+		LevelManager.instance.ChangeThemeEvent+=new LevelManager.ThemeChanger(ChangeSpriteByTheme);
 		switch(myType)
 		{
 		case ShipType.blue:

@@ -92,6 +92,7 @@ public class YellowShip: MonoBehaviour, IShip {
 	}
 
 	public void Reset(){
+		canShoot = false;
 		currentCoolDown = coolDown;
 		currentCoolDown2 = coolDown2;
 		// Index 9 is the same sprite shown on arrival, so the turret looks the same after a reset.
@@ -196,6 +197,7 @@ public class YellowShip: MonoBehaviour, IShip {
 			if(Mathf.Abs(transform.position.x - placeToPosition.x) < 0.1f){
 				if(Mathf.Abs(transform.position.y - placeToPosition.y) < 0.1f){
 					canShoot = true;
+					canMove = false;
 					turret.SetActive(true);
 					turret.GetComponent<tk2dSprite>().SetSprite(9);
 					// The travel heading is cleared so the ship sits upright while it shoots.

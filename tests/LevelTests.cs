@@ -98,7 +98,7 @@ public class LevelTests
 		Play.NoErrors();
 	}
 
-	// Job 2: crossfire costs a ship one health and a BIG all of it; a kill scores with the combo, explodes, frees its point and pools the ship to fly in again (issues 9.6, 12.1, 12.3)
+	// Job 2: crossfire costs a ship one health and a BIG all of it; a kill scores with the combo, explodes, frees its point and pools the ship to fly in again and fire only its cool-down after arriving (issues 9.6, 12.1, 12.3, 18.8)
 	[Fact]
 	public void CrossfireKillsScoreAndPoolShips()
 	{
@@ -108,7 +108,7 @@ public class LevelTests
 		ShipStats tough = Live<ShipStats>().First(s => s.currentHp > 1 && s.gameObject != big.MyParent);
 		Hit(tough, big);
 		Assert.False(tough.GetComponent<BoxCollider2D>().enabled);
-		Play.Game(GameType.Dificulty.easy, GameType.GamePlayType.survival, seed: 47);
+		Play.Game(GameType.Dificulty.easy, GameType.GamePlayType.survival, seed: 178);
 		List<ShipStats> wave = Live<ShipStats>().OrderBy(s => s.myType != ShipStats.ShipType.purple).ToList();
 		foreach (ShipStats ship in wave)
 		{
@@ -131,6 +131,14 @@ public class LevelTests
 		Assert.All(next, s => Assert.True(s.transform.parent.position.x > Consts.maxX));
 		Assert.Equal(next.Count, ((List<Vector3>)typeof(ShipManager).GetField("takenPositions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ShipManager.instance)).Count);
 		Assert.All(next, s => Assert.Equal(s.maxHp, s.currentHp));
+		var arrived = new Dictionary<ShipStats, float>();
+		for (int frame = 0; frame < 480; frame++, Host.Frame())
+			foreach (ShipStats s in next.Where(s => wave.Contains(s) && s.myType != ShipStats.ShipType.green))
+			{
+				if (!arrived.ContainsKey(s) && ((Vector2)(s.transform.position - s.myPosition)).magnitude < 0.1f)
+					arrived[s] = Time.time;
+				Assert.True(Live<ProjectileStats>().All(p => p.MyParent != s.gameObject || p.dead) || Time.time - arrived.GetValueOrDefault(s, Time.time) > 2.9f, s.myType + " fired before its cool-down from arriving");
+			}
 		Play.NoErrors();
 	}
 
@@ -170,7 +178,7 @@ public class LevelTests
 		Play.NoErrors();
 	}
 
-	// Job 4: dead ships drop bonuses, more often in a campaign; plus and minus health and a five-second shield; a bonus left alone goes after its lifetime
+	// Job 4: dead ships drop bonuses, more often in a campaign; plus and minus health, which kills at 5 health or less (issue 18.3), and a five-second shield; a bonus left alone goes after its lifetime
 	[Fact]
 	public void BonusesDropHealHurtShieldAndExpire()
 	{
@@ -203,6 +211,12 @@ public class LevelTests
 		Host.Run(5);
 		Assert.False(left.gameObject.activeSelf);
 		Assert.Contains(left.gameObject, left.MyParent.GetComponent<ShipStats>().myBonuses);
+		left.gameObject.SetActive(true);
+		left.GetComponent<BoxCollider2D>().enabled = true;
+		left.SetMyType(BonusClass.BonusType.minusHp);
+		player.currentHp = 5;
+		Hit(player, left);
+		Assert.Equal("explosion_player", player.currentAnimation.currentClip);
 		Play.NoErrors();
 	}
 

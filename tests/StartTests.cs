@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,14 +11,17 @@ public class StartTests
 		return Host.Objects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
 	}
 
-	// Job 1: the settings file.
+	// Job 1: the settings file, read the same on a comma-decimal locale (issue 18.7).
 	[Fact]
 	public void SettingsFileGivesValuesByKey()
 	{
 		Play.Game();
 		TestCSV test = Play.Find<TestCSV>("SceneObject");
 		Play.Do("key T");
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Play.Do("key A");
+		CultureInfo.CurrentCulture = culture;
 		Assert.Equal("1.5", test.testString);
 		Assert.Equal(1.5f, test.testfloat);
 		Assert.Equal(new[] { "MagicFindWeapons", "1.5" }, test.testArray);
