@@ -133,12 +133,15 @@ public class LevelTests
 		Assert.All(next, s => Assert.Equal(s.maxHp, s.currentHp));
 		var arrived = new Dictionary<ShipStats, float>();
 		for (int frame = 0; frame < 480; frame++, Host.Frame())
+		{
+			List<ProjectileStats> flying = Live<ProjectileStats>().Where(p => !p.dead).ToList();
 			foreach (ShipStats s in next.Where(s => wave.Contains(s) && s.myType != ShipStats.ShipType.green))
 			{
 				if (!arrived.ContainsKey(s) && ((Vector2)(s.transform.position - s.myPosition)).magnitude < 0.1f)
 					arrived[s] = Time.time;
-				Assert.True(Live<ProjectileStats>().All(p => p.MyParent != s.gameObject || p.dead) || Time.time - arrived.GetValueOrDefault(s, Time.time) > 2.9f, s.myType + " fired before its cool-down from arriving");
+				Assert.True(flying.All(p => p.MyParent != s.gameObject) || Time.time - arrived.GetValueOrDefault(s, Time.time) > 2.9f, s.myType + " fired before its cool-down from arriving");
 			}
+		}
 		Play.NoErrors();
 	}
 
