@@ -164,7 +164,7 @@ public class BrownShip : MonoBehaviour,IShip {
 		// canShoot stays false until the teleport finishes, which stops a second volley during the
 		// jump.
 		canShoot = false;
-		// The ring centre is moved by half the scale from the ship's position, so FireDir is not
+		// The ring centre is moved by half the scale from the ship's position, so fireDirection is not
 		// exactly radial. With a scale of 1, the radius is 3 and shots leave at 0°, 120° and 240°.
 		float originX= transform.position.x - transform.localScale.x/2;
 		float originY = transform.position.y - transform.localScale.y/2;
@@ -177,7 +177,7 @@ public class BrownShip : MonoBehaviour,IShip {
 		    float projectileX = originX + (circleRadius * Mathf.Cos(2 * Mathf.PI * i / numberOfProjectiles));
 		    float projectileY = originY + (circleRadius * Mathf.Sin(2 * Mathf.PI * i / numberOfProjectiles));
 		    Vector3 pos = new Vector3(projectileX, projectileY, transform.position.z);
-		    Vector3 FireDir = (pos - transform.position).normalized; // the initial direction of the projectile
+		    Vector3 fireDirection = (pos - transform.position).normalized; // the initial direction of the projectile
 		
 			myProjectiles[0].SetActive(true);
 			myProjectiles[0].GetComponent<ProjectileStats>().ChangeSpriteByTheme(LevelManager.instance.gameTheme);
@@ -186,7 +186,7 @@ public class BrownShip : MonoBehaviour,IShip {
 			myProjectiles[0].GetComponent<CircleCollider2D>().enabled=true;	
 			myProjectiles[0].GetComponent<PurpleProjectile>().Reset();
 			myProjectiles[0].GetComponent<ProjectileStats>().ChangeSpriteByTheme(LevelManager.instance.gameTheme);
-			myProjectiles[0].GetComponent<PurpleProjectile>().SetDirection(FireDir);
+			myProjectiles[0].GetComponent<PurpleProjectile>().SetDirection(fireDirection);
 			LevelManager.instance.RegisterObject(myProjectiles[0]);	
 			myProjectiles.RemoveAt(0);
 		}

@@ -10,7 +10,7 @@ public class ProjectileStats : MonoBehaviour {
 
 
 	GameObject myParent;
-	tk2dSprite currentSprite2;
+	tk2dSprite currentSprite;
 	
 	tk2dSpriteAnimator currentAnimation;
 	
@@ -42,7 +42,7 @@ public class ProjectileStats : MonoBehaviour {
 		dead = false;
 
 		currentAnimation = GetComponent<tk2dSpriteAnimator> ();
-		currentSprite2 = GetComponent<tk2dSprite> ();
+		currentSprite = GetComponent<tk2dSprite> ();
 
 		theme1Trail = transform.GetChild (0).GetComponent<TrailRenderer> ();
 		theme2Trail = transform.GetChild (1).GetComponent<TrailRenderer> ();
@@ -243,26 +243,26 @@ public class ProjectileStats : MonoBehaviour {
 			switch (myType) 
 			{
 			case ProjectileType.blue:
-					currentSprite2.SetSprite(43);
+					currentSprite.SetSprite(43);
 
 					break;
 			case ProjectileType.brown:
-					currentSprite2.SetSprite(43);
+					currentSprite.SetSprite(43);
 					break;
 			case ProjectileType.green:
-					currentSprite2.SetSprite(43);
+					currentSprite.SetSprite(43);
 					break;
 			case ProjectileType.purple:
-					currentSprite2.SetSprite(43);
+					currentSprite.SetSprite(43);
 					break;
 			case ProjectileType.BIG:
-					currentSprite2.SetSprite(42);
+					currentSprite.SetSprite(42);
 					break;
 			case ProjectileType.yellow:
-					currentSprite2.SetSprite(43);
+					currentSprite.SetSprite(43);
 					break;
 			case ProjectileType.yellowAndBlue:
-					currentSprite2.SetSprite(43);
+					currentSprite.SetSprite(43);
 					break;
 			}
 			break;
@@ -273,37 +273,37 @@ public class ProjectileStats : MonoBehaviour {
 			switch (myType) 
 			{
 			case ProjectileType.blue:
-					currentSprite2.SetSprite(13);
+					currentSprite.SetSprite(13);
 					theme2Trail.startWidth = 0.5f;
 					theme2Trail.endWidth = 0.5f;
 					break;
 			case ProjectileType.brown:
-					currentSprite2.SetSprite(13);
+					currentSprite.SetSprite(13);
 					theme2Trail.startWidth = 0.5f;
 					theme2Trail.endWidth = 0.5f;
 					break;
 			case ProjectileType.green:
-					currentSprite2.SetSprite(13);
+					currentSprite.SetSprite(13);
 					theme2Trail.startWidth = 0.5f;
 					theme2Trail.endWidth = 0.5f;
 					break;
 			case ProjectileType.purple:
-					currentSprite2.SetSprite(13);
+					currentSprite.SetSprite(13);
 					theme2Trail.startWidth = 0.5f;
 					theme2Trail.endWidth = 0.5f;
 					break;
 			case ProjectileType.BIG:
-					currentSprite2.SetSprite(115);
+					currentSprite.SetSprite(115);
 					theme2Trail.startWidth = 0.25f;
 					theme2Trail.endWidth = 0.25f;
 					break;
 			case ProjectileType.yellow:
-					currentSprite2.SetSprite(48);
+					currentSprite.SetSprite(48);
 					theme2Trail.startWidth = 0.5f;
 					theme2Trail.endWidth = 0.3f;
 					break;
 			case ProjectileType.yellowAndBlue:
-					currentSprite2.SetSprite(13);
+					currentSprite.SetSprite(13);
 					theme2Trail.startWidth = 0.5f;
 					theme2Trail.endWidth = 0.5f;
 					break;

@@ -116,17 +116,17 @@ public class PurpleShip: MonoBehaviour, IShip{
 	void Shoot(){
 		AudioManager.instance.PlaySound(AudioManager.SoundType.mineShipShoot);
 		// The ring's centre is offset by half the scale to the lower left of the ship.
-		float cx = transform.position.x - transform.localScale.x/2; //x-coordinate of the center of our circle
-		float cy = transform.position.y - transform.localScale.y/2; //y-coordinate of the center of our circle
+		float originX = transform.position.x - transform.localScale.x/2; //x-coordinate of the center of our circle
+		float originY = transform.position.y - transform.localScale.y/2; //y-coordinate of the center of our circle
 		// With localScale.x = 1 the radius is 3, and the six points sit 60 degrees apart.
-		float R = transform.localScale.x*3; //Radius
-		float C = 6f;
-		for(int __i = 0; __i < C; __i++){
-			float x = (cx + R*Mathf.Cos(2*Mathf.PI*__i/C));//x-coordinate of ith vertex
-			float y = (cy + R*Mathf.Sin(2*Mathf.PI*__i/C));//y-coordinate of ith vertex
-			Vector3 pos = new Vector3(x, y, transform.position.z);
+		float circleRadius = transform.localScale.x*3;
+		float numberOfProjectiles = 6f;
+		for(int i = 0; i < numberOfProjectiles; i++){
+			float projectileX = (originX + circleRadius*Mathf.Cos(2*Mathf.PI*i/numberOfProjectiles));//x-coordinate of ith vertex
+			float projectileY = (originY + circleRadius*Mathf.Sin(2*Mathf.PI*i/numberOfProjectiles));//y-coordinate of ith vertex
+			Vector3 pos = new Vector3(projectileX, projectileY, transform.position.z);
 			// Each projectile flies outward along the line from the ship to its spawn point.
-			Vector3 _direction = (pos - transform.position).normalized;
+			Vector3 fireDirection = (pos - transform.position).normalized;
 			myProjectiles[0].SetActive(true);
 			myProjectiles[0].GetComponent<ProjectileStats>().ChangeSpriteByTheme(LevelManager.instance.gameTheme);
 			myProjectiles[0].transform.position = pos;
@@ -134,7 +134,7 @@ public class PurpleShip: MonoBehaviour, IShip{
 			myProjectiles[0].GetComponent<CircleCollider2D>().enabled = true;
 			myProjectiles[0].GetComponent<PurpleProjectile>().Reset();
 			myProjectiles[0].GetComponent<ProjectileStats>().ChangeSpriteByTheme(LevelManager.instance.gameTheme);
-			myProjectiles[0].GetComponent<PurpleProjectile>().SetDirection(_direction);
+			myProjectiles[0].GetComponent<PurpleProjectile>().SetDirection(fireDirection);
 			myProjectiles[0].GetComponent<ProjectileStats>().SetMyStats(ProjectileStats.ProjectileType.purple);
 			LevelManager.instance.RegisterObject(myProjectiles[0]);
 			myProjectiles.RemoveAt(0);

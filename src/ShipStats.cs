@@ -153,9 +153,9 @@ public class ShipStats : MonoBehaviour
 			{
 				// This gives 1 to 9: values 1-3 drop plusHp, 4-6 drop minusHp and 7-9 drop shield,
 				// one third each.
-				int bothAnimationsCounter=Random.Range(1,10);
+				int randomBonusType=Random.Range(1,10);
 				
-				if(bothAnimationsCounter <=3)
+				if(randomBonusType <=3)
 				{
 					// The drop always uses the first pooled bonus. If all three are still out,
 					// myBonuses[0] throws.
@@ -166,7 +166,7 @@ public class ShipStats : MonoBehaviour
 					LevelManager.instance.AddBonus(myBonuses[0]);
 					myBonuses.RemoveAt(0);
 				}
-				else if(bothAnimationsCounter <=6)
+				else if(randomBonusType <=6)
 				{
 					myBonuses[0].SetActive(true);
 					myBonuses[0].GetComponent<BoxCollider2D>().enabled=true;
@@ -190,9 +190,9 @@ public class ShipStats : MonoBehaviour
 			int randomChancetoBonusesSurvival = Random.Range(1,100);
 			if (randomChancetoBonusesSurvival <= 20) 
 			{
-				int bothAnimationsCounter=Random.Range(1,10);
+				int randomBonusType=Random.Range(1,10);
 				
-				if(bothAnimationsCounter <=3)
+				if(randomBonusType <=3)
 				{
 					myBonuses[0].SetActive(true);
 					myBonuses[0].GetComponent<BoxCollider2D>().enabled=true;
@@ -201,7 +201,7 @@ public class ShipStats : MonoBehaviour
 					LevelManager.instance.AddBonus(myBonuses[0]);
 					myBonuses.RemoveAt(0);
 				}
-				else if(bothAnimationsCounter <=6)
+				else if(randomBonusType <=6)
 				{
 					myBonuses[0].SetActive(true);
 					myBonuses[0].GetComponent<BoxCollider2D>().enabled=true;
