@@ -191,8 +191,7 @@ public class BonusClass : MonoBehaviour {
             default:
                 break;
         }
-        bool isShield = bonusType == BonusType.shield ? true : false;
-        StartCoroutine(WaitForAnimation(isShield));
+        StartCoroutine(WaitForAnimation(bonusType == BonusType.shield));
 
     }   
     

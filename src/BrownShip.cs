@@ -151,11 +151,7 @@ public class BrownShip : MonoBehaviour,IShip {
 	
 	public Vector3 GetNewPosition()
 	{
-		Vector3 vect = new Vector3(0,0,-10);
-		
-		vect =ShipManager.instance.GetRandomPosition();
-		
-		return vect;
+		return ShipManager.instance.GetRandomPosition();
 	}
 	
 	void Shoot()

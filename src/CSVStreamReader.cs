@@ -81,7 +81,7 @@ public class CSVStreamReader : MonoBehaviour
         {
             string[] values = row.Split(',');
 
-            if (values[0].ToString() == firstField)
+            if (values[0] == firstField)
             {
                 return values;
             }
