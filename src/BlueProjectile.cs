@@ -47,13 +47,13 @@ public class BlueProjectile : MonoBehaviour {
 		switch (GameType.instance.gameDificulty) 
 		{
 		case GameType.Dificulty.easy:
-			movementSpeed = 11;
+			movementSpeed = Consts.easySpeedBlueProjectile;
 			break;
 		case GameType.Dificulty.medium:
-			movementSpeed = 15;
+			movementSpeed = Consts.mediumSpeedBlueProjectile;
 			break;
 		case GameType.Dificulty.hard:
-			movementSpeed = 20;
+			movementSpeed = Consts.hardSpeedBlueProjectile;
 			break;
 		}
 	}

@@ -27,8 +27,8 @@ public class BlueShip : MonoBehaviour,IShip
 	
 	void Awake()
 	{
-		speed=5;
-		coolDown=3f;
+		speed=Consts.blueShipSpeed;
+		coolDown=Consts.blueShipCoolDown;
 		coolDown2=10f;
 		currentCoolDown=coolDown;
 		currentCoolDown2=coolDown2;
@@ -63,7 +63,7 @@ public class BlueShip : MonoBehaviour,IShip
  	/// </summary>
  	void CreateProjectilePool()
 	{
-		int numberOfInstances=5;
+		int numberOfInstances=Consts.blueShipProjectilesPool;
 		Vector3 newPosition = new Vector3 (100, 0, 0);
 		GameObject currentInstance;
 		GameObject rootObject = new GameObject ("Z_My Projectiles");

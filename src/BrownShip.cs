@@ -26,8 +26,8 @@ public class BrownShip : MonoBehaviour,IShip {
 	
 	void Awake()
 	{
-		speed=5;
-		coolDown=4f;
+		speed=Consts.brownShipSpeed;
+		coolDown=Consts.brownShipCoolDown;
 		currentCoolDown=coolDown;
 		player = PlayerStats.instance.gameObject;
 		projectile = GetComponent<ShipStats>().projectile;
@@ -81,7 +81,7 @@ public class BrownShip : MonoBehaviour,IShip {
 	
 	public void Reset()
 	{
-		speed=5;
+		speed=Consts.brownShipSpeed;
 		currentCoolDown=coolDown;
 		canShoot=false;
 		canMove=true;

@@ -33,15 +33,15 @@ public class GreenShip: MonoBehaviour, IShip {
 
 	void Awake () {
 		// speed is static, so every GreenShip shares it and the last Awake to run sets it for all.
-		speed = 1.5f;
-		coolDown = 3.0f;
+		speed = Consts.greenShipSpeed;
+		coolDown = Consts.greenShipCoolDown;
 		// The first shot comes 1 second after the ship first reaches its target; later shots are 3
 		// seconds apart.
 		currentCoolDown = 1.0f;
 		rotationSpeed = 2f;
 		myRotation = new Vector3();
 
-		coolDown2 = 10.0f;
+		coolDown2 = Consts.greenShipCoolDown2;
 		currentCoolDown2 = coolDown2;
 
 		// PlayerStats.instance must already exist when this ship wakes, or this line throws.
@@ -79,7 +79,7 @@ public class GreenShip: MonoBehaviour, IShip {
 		GameObject parentObject = new GameObject("Z_My Projectiles");
 		parentObject.transform.parent = LevelManager.instance.projectilesPoolObject.transform;
 		GameObject spawnedObject;
-		for(int i = 0; i < 5; i++){
+		for(int i = 0; i < Consts.greenShipProjectilesPool; i++){
 			spawnedObject = (GameObject) Instantiate(projectile, _offScreen, Quaternion.identity);
 			spawnedObject.AddComponent<BlueProjectile>();
 			spawnedObject.GetComponent<ProjectileStats>().SetMyStats(ProjectileStats.ProjectileType.green);

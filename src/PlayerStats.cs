@@ -61,7 +61,7 @@ public class PlayerStats : MonoBehaviour {
 
 
 
-		maxHp = 100;
+		maxHp = Consts.playerMaxHp;
 		currentHp = maxHp;
 				
 		score = 0;
@@ -102,16 +102,16 @@ public class PlayerStats : MonoBehaviour {
 		case GameType.Dificulty.easy:
 			// Speeds are negative; ChangeSpeed subtracts from them, so a larger magnitude means a
 			// faster ship.
-			movement.playerSpeed = -13;
+			movement.playerSpeed = -Consts.initialSpeedEasy;
 			break;
 		case GameType.Dificulty.medium:
 
-			movement.playerSpeed = -17;
+			movement.playerSpeed = -Consts.initialSpeedMedium;
 
 			break;
 		case GameType.Dificulty.hard:
 
-			movement.playerSpeed = -23;
+			movement.playerSpeed = -Consts.initialSpeedHard;
 
 			break;
 		}
@@ -145,16 +145,16 @@ public class PlayerStats : MonoBehaviour {
 		case GameType.Dificulty.easy:
 			// Subtracting grows the magnitude of the already negative speed, making the player
 			// faster.
-			movement.playerSpeed -= 0.15f;
+			movement.playerSpeed -= Consts.easySpeedBonus;
 			break;
 		case GameType.Dificulty.medium:
 			
-			movement.playerSpeed -= 0.2f;
+			movement.playerSpeed -= Consts.mediumSpeedBonus;
 			
 			break;
 		case GameType.Dificulty.hard:
 			
-			movement.playerSpeed -= 0.25f;
+			movement.playerSpeed -= Consts.hardSpeedBonus;
 			
 			break;
 		}
@@ -220,10 +220,10 @@ public class PlayerStats : MonoBehaviour {
 		switch (shipType) 
 		{
 		case ShipStats.ShipType.blue:
-			score += 10 * bonusMultiplier;
+			score += Consts.blueAndGreenScore * bonusMultiplier;
 			break;
 		case ShipStats.ShipType.green:
-			score += 10 * bonusMultiplier;
+			score += Consts.blueAndGreenScore * bonusMultiplier;
 			break;
 		case ShipStats.ShipType.purple:
 			score += Consts.brownAndPurpleScore * bonusMultiplier;
@@ -241,7 +241,7 @@ public class PlayerStats : MonoBehaviour {
 
 		// The multiplier is raised after scoring, so a kill is scored with the multiplier earned
 		// by earlier kills.
-		if (bonusMultiplier < 8 && shipType != ShipStats.ShipType.buyHp)
+		if (bonusMultiplier < Consts.maxBonus && shipType != ShipStats.ShipType.buyHp)
 		{
 			bonusMultiplier ++;
 		}
@@ -265,10 +265,10 @@ public class PlayerStats : MonoBehaviour {
 					currentHp -= Consts.blueAndGreenDamage;
 				break;
 			case GameType.Dificulty.medium:
-					currentHp -= 4;
+					currentHp -= Consts.blueAndGreenDamageMedium;
 				break;
 				case GameType.Dificulty.hard:
-					currentHp -= 7;
+					currentHp -= Consts.blueAndGreenDamageHard;
 				break;
 			}
 			break;
@@ -279,10 +279,10 @@ public class PlayerStats : MonoBehaviour {
 					currentHp -= Consts.blueAndGreenDamage;
 				break;
 			case GameType.Dificulty.medium:
-					currentHp -= 4;
+					currentHp -= Consts.blueAndGreenDamageMedium;
 				break;
 			case GameType.Dificulty.hard:
-					currentHp -= 7;
+					currentHp -= Consts.blueAndGreenDamageHard;
 				break;
 			}
 			break;
@@ -335,15 +335,15 @@ public class PlayerStats : MonoBehaviour {
 					currentHp -= Consts.blueAndGreenDamage;
 				break;
 			case GameType.Dificulty.medium:
-					currentHp -= 4;
+					currentHp -= Consts.blueAndGreenDamageMedium;
 				break;
 				case GameType.Dificulty.hard:
-					currentHp -= 7;
+					currentHp -= Consts.blueAndGreenDamageHard;
 				break;
 			}
 			break;
 		case ProjectileStats.ProjectileType.BIG:
-			currentHp -= 25;
+			currentHp -= Consts.bigDamage;
 			// Zeroing the shield timer leaves invulnerable set until Update sees a negative timer.
 			InvulnerableTime = 0;
 			break;

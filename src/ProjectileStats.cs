@@ -52,7 +52,7 @@ public class ProjectileStats : MonoBehaviour {
 	void Start () 
 	{
 		// Arming delay in seconds; canHit becomes true only after this has counted below zero.
-		dontHitShip = 0.25f;
+		dontHitShip = Consts.dontHitShip;
 		canHit = false;
 
 		LevelManager.instance.ChangeThemeEvent += ChangeSpriteByTheme;
@@ -75,7 +75,7 @@ public class ProjectileStats : MonoBehaviour {
 
 		// Off-screen projectiles die; the vertical limit is fixed at ±9 while the horizontal one
 		// comes from PlayerStats.SetCoords.
-		if (transform.position.y > 9 || transform.position.y < -9 || transform.position.x < Consts.minX || transform.position.x > Consts.maxX)
+		if (transform.position.y > Consts.maxY || transform.position.y < Consts.minY || transform.position.x < Consts.minX || transform.position.x > Consts.maxX)
 		{	
 			Die();
 		}
@@ -108,7 +108,7 @@ public class ProjectileStats : MonoBehaviour {
 	{
 
 		canHit = false;
-		dontHitShip = 0.25f;
+		dontHitShip = Consts.dontHitShip;
 		GetComponent<tk2dSprite>().enabled = true;
 
 		ChangeSpriteByTheme (LevelManager.instance.gameTheme);

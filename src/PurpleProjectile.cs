@@ -45,13 +45,13 @@ public class PurpleProjectile : MonoBehaviour
 		switch (GameType.instance.gameDificulty) 
 		{
 		case GameType.Dificulty.easy:
-			movementSpeed = 11;
+			movementSpeed = Consts.easySpeedPurpleProjectile;
 			break;
 		case GameType.Dificulty.medium:
-			movementSpeed = 14;
+			movementSpeed = Consts.mediumSpeedPurpleProjectile;
 			break;
 		case GameType.Dificulty.hard:
-			movementSpeed = 19;
+			movementSpeed = Consts.hardSpeedPurpleProjectile;
 			break;
 		}
 	}

@@ -25,7 +25,7 @@ public class PurpleShip: MonoBehaviour, IShip{
 	void Awake () {
 		// speed is static and shared by all PurpleShips.
 		speed = 5.0f;
-		coolDown = 5.0f;
+		coolDown = Consts.purpleShipCoolDown;
 		currentCoolDown = coolDown;
 		player = PlayerStats.instance.gameObject;
 		projectile = this.GetComponent<ShipStats>().projectile;
@@ -51,7 +51,7 @@ public class PurpleShip: MonoBehaviour, IShip{
 		// The pool hangs under this ship's parent rather than the level's projectile pool.
 		parentObject.transform.parent = transform.parent;
 		GameObject spawnedObject;
-		for(int i = 0; i < 6; i++){
+		for(int i = 0; i < Consts.purpleShipProjectilesPool; i++){
 			spawnedObject = (GameObject) Instantiate(projectile, _offScreen, Quaternion.identity);
 			spawnedObject.AddComponent<PurpleProjectile>();
 			spawnedObject.GetComponent<ProjectileStats>().SetMyStats(ProjectileStats.ProjectileType.purple);

@@ -64,7 +64,7 @@ public class ShipStats : MonoBehaviour
 	/// </summary>
 	void CreateBonusesPool()
 	{
-		int numberOfInstances=3;
+		int numberOfInstances=Consts.maxShipBonusPool;
 		Vector3 newPosition = new Vector3 (100, 0, 0);
 		GameObject currentInstance;
 		GameObject rootObject = new GameObject ("Z_My Bonuses");
@@ -101,19 +101,19 @@ public class ShipStats : MonoBehaviour
 		switch(type)
 		{
 		case ShipType.blue:
-			maxHp=2;
+			maxHp=Consts.blueShipMaxHp;
 			break;
 		case ShipType.green:
-			maxHp=3;
+			maxHp=Consts.greenShipMaxHp;
 			break;
 		case ShipType.purple:
-			maxHp=2;
+			maxHp=Consts.purpleShipMaxHp;
 			break;
 		case ShipType.yellow:
-			maxHp=2;
+			maxHp=Consts.yellowShipMaxHp;
 			break;
 		case ShipType.brown:
-			maxHp=2;
+			maxHp=Consts.brownShipMaxHp;
 			break;
 		}
 		// The collider and art are brought in line with the new type before the ship is shown.
@@ -147,9 +147,10 @@ public class ShipStats : MonoBehaviour
 		{
 		case GameType.GamePlayType.campaign:
 			// Random.Range with ints leaves out its upper bound, so this gives 1 to 99. The check
-			// <= 50 is then about a 51% chance in campaign, and <= 20 in survival is about 20%.
+			// against percentToDropBonus (50) is then about a 51% chance in campaign, and against
+			// percentToDropBonusSurvival (20) in survival about 20%.
 			int randomChancetoBonuses = Random.Range(1,100);
-			if (randomChancetoBonuses <= 50) 
+			if (randomChancetoBonuses <= Consts.percentToDropBonus) 
 			{
 				// This gives 1 to 9: values 1-3 drop plusHp, 4-6 drop minusHp and 7-9 drop shield,
 				// one third each.
@@ -188,7 +189,7 @@ public class ShipStats : MonoBehaviour
 			break;
 		case GameType.GamePlayType.survival:
 			int randomChancetoBonusesSurvival = Random.Range(1,100);
-			if (randomChancetoBonusesSurvival <= 20) 
+			if (randomChancetoBonusesSurvival <= Consts.percentToDropBonusSurvival) 
 			{
 				int randomBonusType=Random.Range(1,10);
 				

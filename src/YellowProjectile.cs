@@ -33,13 +33,13 @@ public class YellowProjectile : MonoBehaviour {
 		switch (GameType.instance.gameDificulty) 
 		{
 		case GameType.Dificulty.easy:
-			movementSpeed = 14;
+			movementSpeed = Consts.easySpeedYellowProjectile;
 			break;
 		case GameType.Dificulty.medium:
-			movementSpeed = 18;
+			movementSpeed = Consts.mediumSpeedYellowProjectile;
 			break;
 		case GameType.Dificulty.hard:
-			movementSpeed = 22;
+			movementSpeed = Consts.hardSpeedYellowProjectile;
 			break;
 		}
 	}

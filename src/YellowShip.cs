@@ -29,9 +29,9 @@ public class YellowShip: MonoBehaviour, IShip {
 
 	void Awake () {
 		// speed is static and shared by all YellowShips.
-		speed = 4f;
-		coolDown = 3.0f;
-		coolDown2 = 5.0f;
+		speed = Consts.yellowShipSpeed;
+		coolDown = Consts.yellowShipCoolDown;
+		coolDown2 = Consts.yellowShipCoolDown2;
 		currentCoolDown = coolDown;
 		currentCoolDown2 = coolDown2;
 
@@ -64,7 +64,7 @@ public class YellowShip: MonoBehaviour, IShip {
 		GameObject parentObject = new GameObject("Z_My Projectiles");
 		parentObject.transform.parent = transform.parent;
 		GameObject spawnedObject;
-		for(int i = 0; i < 4; i++){
+		for(int i = 0; i < Consts.yellowShipProjectilesPool; i++){
 			spawnedObject = (GameObject) Instantiate(projectile, _offScreen, Quaternion.identity);
 			spawnedObject.AddComponent<YellowProjectile>();
 			spawnedObject.GetComponent<ProjectileStats>().SetMyStats(ProjectileStats.ProjectileType.yellow);
@@ -73,7 +73,7 @@ public class YellowShip: MonoBehaviour, IShip {
 			myProjectiles.Add (spawnedObject);
 			spawnedObject.GetComponent<ProjectileStats>().MyParent = gameObject;
 		}
-		for(int i = 0; i < 5; i++){
+		for(int i = 0; i < Consts.yellowShipProjectilesPool2; i++){
 			spawnedObject = (GameObject) Instantiate(projectile, _offScreen, Quaternion.identity);
 			spawnedObject.AddComponent<BlueProjectile>();
 			spawnedObject.GetComponent<ProjectileStats>().SetMyStats(ProjectileStats.ProjectileType.blue);
